@@ -87,7 +87,10 @@ public class BusSelectionScriptNew : MonoBehaviour
     {
         busInfo1.SetActive(false);
         busInfo2.SetActive(false);
+        busInfo3.SetActive(false);
         busInfo4.SetActive(false);
+        busInfo5.SetActive(false);
+        busInfo6.SetActive(false);
     }
 
     public GameObject unlockAll;
