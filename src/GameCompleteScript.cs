@@ -37,7 +37,8 @@ public class GameCompleteScript : MonoBehaviour {
 			level++;
 			PlayerPrefs.SetInt ("CurrentLevelstunt", level);
 
-			if (level <= 15) {
+			// Straight stunt mode has 12 levels.
+			if (level <= 12) {
 				Application.LoadLevel ("Levelstunt" + level);
 			} else {
 				Application.LoadLevel ("MainMenu");

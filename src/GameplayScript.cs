@@ -90,6 +90,7 @@ public class GameplayScript : MonoBehaviour {
 	public void ShowGameButtons()
 	{
 		int mode = PlayerPrefs.GetInt("SelectedMode");
+		isGameStarted = true;
 		foreach(var item in GameButtons)
 		{
 			item.SetActive(true);
@@ -119,18 +120,18 @@ public class GameplayScript : MonoBehaviour {
 	
 	void Update () {
 
-		// The timer counts down only outside mode 1, while game over on time out is checked only
-		// in mode 1, where the countdown never runs.
+		// Outside mode 1 the timer counts down while the level is played, and the level fails once
+		// it has run out.
 		if(PlayerPrefs.GetInt("SelectedMode",1) != 1){
 			if(isGameStarted && currentTime > 0 && !PauseMenuScript.isGamePaused)
 			{
 				currentTime -= Time.deltaTime;
 				TimeText.text = ToMinuteSeconds(currentTime);
 			}
-		}
-		else if(isGameStarted && !isGameComplete && currentTime <= 0 && !PauseMenuScript.isGamePaused)
-		{
-			ShowGameOver();
+			else if(isGameStarted && !isGameComplete && currentTime <= 0 && !PauseMenuScript.isGamePaused)
+			{
+				ShowGameOver();
+			}
 		}
 	}
 

@@ -3,7 +3,7 @@ using System.Collections;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Stunt mode has 12 levels, but the next-level code allows up to 15.
+/// Level select for straight stunt mode, with 12 lock icons under "Locks".
 /// </summary>
 public class LevelSelectionstunts : MonoBehaviour {
 
