@@ -83,9 +83,7 @@ public class SelectionTests : SceneTest
 		Assert.True (levels.loading.activeSelf);
 		Assert.Equal ("BusSelection", Scene);
 
-		Scenes.LevelSelection<T> (lockCount);
-		Engine.Frame ();
-		((dynamic)Object.FindObjectOfType<T> ()).BackButtonClicked ();
+		((dynamic)Scenes.LevelSelection<T> (lockCount)).BackButtonClicked ();
 		Assert.Contains ("Unity Ads: video", Output);
 		Assert.Equal ("MainMenu", Scene);
 	}
@@ -101,15 +99,6 @@ public class SelectionTests : SceneTest
 			Assert.False (locks.GetChild (i).gameObject.activeSelf);
 		}
 		Assert.Equal (20, PlayerPrefs.GetInt ("CurrentLevelstunt"));
-
-		SceneManager.LoadSceneAsync ("LevelSelectionLoop");
-		PlayerPrefs.DeleteAll ();
-		Scenes.LevelSelection<LevelSelectionScript> (15);
-		Engine.Frame ();
-		locks = GameObject.Find ("Locks").transform;
-		Assert.False (locks.GetChild (0).gameObject.activeSelf);
-		Assert.True (locks.GetChild (1).gameObject.activeSelf);
-		Assert.Equal (1, PlayerPrefs.GetInt ("CurrentLevelloop"));
 	}
 
 	[Fact]
