@@ -109,10 +109,11 @@ namespace UnityEngine
 			Method (behaviour, name)?.Invoke (behaviour, null);
 		}
 
-		// Runs a coroutine to its next yield; null or an AsyncOperation waits a frame, WaitForSeconds its time.
+		// Runs a coroutine to its next yield; null or an AsyncOperation waits a frame, WaitForSeconds its
+		// time. One whose object a scene load destroyed meanwhile is dropped.
 		internal static void Step (Routine routine)
 		{
-			if (routine.body.MoveNext ()) {
+			if (routine.body.MoveNext () && !routine.owner.destroyed) {
 				var wait = routine.body.Current as WaitForSeconds;
 				routine.at = wait == null ? -1 : now + wait.seconds;
 				routine.frame = frame;
