@@ -94,16 +94,22 @@ public class GameplayTests : SceneTest
 		level.ShowGameButtons ();
 		GameObject.Find ("GPSound").GetComponent<AudioSource> ().Play ();
 		level.ShowAdGameComplete ();
-		Engine.Run (1.9f);
-		Assert.False (level.GameCompleteDialog.activeSelf);
-		Engine.Run (0.1f);
-		Assert.True (level.GameCompleteDialog.activeSelf);
+		AssertLevelEndsTwoSecondsLater (level, level.GameCompleteDialog, "LevelCompleteSound");
 		Assert.Equal (1300, PlayerPrefs.GetInt ("UserCash"));
 		Assert.Equal ("1000", level.RewardText.text);
 		Assert.Equal (2, PlayerPrefs.GetInt ("totalLevelsstunt"));
+	}
+
+	// The dialog shows 2 s later, with the buttons hidden, GPSound stopped and the end sound playing.
+	static void AssertLevelEndsTwoSecondsLater (GameplayScript level, GameObject dialog, string sound)
+	{
+		Engine.Run (1.9f);
+		Assert.False (dialog.activeSelf);
+		Engine.Run (0.1f);
+		Assert.True (dialog.activeSelf);
 		Assert.All (level.GameButtons, button => Assert.False (button.activeSelf));
 		Assert.False (Playing ("GPSound"));
-		Assert.True (Playing ("LevelCompleteSound"));
+		Assert.True (Playing (sound));
 	}
 
 	[Theory]
@@ -130,13 +136,7 @@ public class GameplayTests : SceneTest
 		level.ShowGameButtons ();
 		GameObject.Find ("GPSound").GetComponent<AudioSource> ().Play ();
 		level.ShowAdGamefail ();
-		Engine.Run (1.9f);
-		Assert.False (level.GameFailDialog.activeSelf);
-		Engine.Run (0.1f);
-		Assert.True (level.GameFailDialog.activeSelf);
-		Assert.All (level.GameButtons, button => Assert.False (button.activeSelf));
-		Assert.False (Playing ("GPSound"));
-		Assert.True (Playing ("LevelFailsound"));
+		AssertLevelEndsTwoSecondsLater (level, level.GameFailDialog, "LevelFailsound");
 	}
 
 	[Fact]
