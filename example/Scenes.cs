@@ -86,7 +86,7 @@ public static class Scenes
 	}
 
 	/// <summary>
-	/// A level: the camera, the sounds, the dialogs and buttons, and Bike [n] for bus n (0 unused),
+	/// A level: the camera, the sounds, the dialogs and buttons, and Bike [n - 1] for bus n,
 	/// each with its camera target, inside camera target and fixed camera point.
 	/// </summary>
 	public static GameplayScript Level (float levelTime = 60)
@@ -107,9 +107,9 @@ public static class Scenes
 		level.GameButtons = new[] { Make ("LeftButton"), Make ("RightButton"), Make ("SteeringWheel") };
 		Wire (level.GameCompleteDialog.AddComponent<GameCompleteScript> (), false, "loading");
 		level.GameFailDialog.AddComponent<GameFailScript> ();
-		level.Bike = new GameObject[7];
-		for (int n = 0; n < 7; n++) {
-			GameObject bus = level.Bike [n] = Make ("Bus" + n, false);
+		level.Bike = new GameObject[6];
+		for (int n = 1; n <= 6; n++) {
+			GameObject bus = level.Bike [n - 1] = Make ("Bus" + n, false);
 			foreach (string child in new[] { "CameraTarget", "InsideCameraTarget", "FixedCameraPoint" }) {
 				Make (child, true, bus.transform);
 			}

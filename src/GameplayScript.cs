@@ -50,7 +50,8 @@ public class GameplayScript : MonoBehaviour {
 	}
 	void Start () {
 		
-		int selectedVehicle = PlayerPrefs.GetInt("SelectedBus", 0);
+		// SelectedBus is 1-based and Bike holds bus 1 at index 0.
+		int selectedVehicle = PlayerPrefs.GetInt("SelectedBus", 1) - 1;
 
 		// The selected bike's first child is the camera target and its third child is the fixed
 		// camera point, so each bike prefab needs at least three children.

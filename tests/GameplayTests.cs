@@ -21,10 +21,10 @@ public class GameplayTests : SceneTest
 	{
 		GameplayScript level = StartLevel (1);
 		Assert.Same (level, GameplayScript.instance);
-		Assert.True (level.Bike [2].activeSelf);
-		Assert.False (level.Bike [1].activeSelf);
-		Assert.Same (level.Bike [2].transform.GetChild (0), VehicleCameraController.instance.target);
-		Assert.Same (level.Bike [2].transform.GetChild (2), VehicleCameraController.instance.targetFixedPosition);
+		Assert.True (level.Bike [1].activeSelf);
+		Assert.False (level.Bike [2].activeSelf);
+		Assert.Same (level.Bike [1].transform.GetChild (0), VehicleCameraController.instance.target);
+		Assert.Same (level.Bike [1].transform.GetChild (2), VehicleCameraController.instance.targetFixedPosition);
 		Assert.True (level.nitrobutton.activeSelf);
 		Assert.True (GameObject.Find ("nitrobar").activeSelf);
 		Assert.All (level.GameButtons, button => Assert.False (button.activeSelf));
@@ -156,7 +156,7 @@ public class GameplayTests : SceneTest
 	public void NitroPushesTheBusForwardWhileHeld ()
 	{
 		GameplayScript level = StartLevel (1);
-		Rigidbody bus = level.Bike [2].GetComponent<Rigidbody> ();
+		Rigidbody bus = level.Bike [1].GetComponent<Rigidbody> ();
 		level.NitroButtonClickedDown ();
 		Assert.True (level.nitrobuttonsound.isPlaying);
 		Engine.Run (1);
@@ -236,7 +236,7 @@ public class GameplayTests : SceneTest
 	{
 		GameplayScript level = StartLevel (2);
 		level.ShowGameButtons ();
-		GameObject bus = level.Bike [2];
+		GameObject bus = level.Bike [1];
 		bus.SendMessage ("OnTriggerEnter", Scenes.Tagged ("stuntfail"));
 		Assert.Equal (0.5f, Time.timeScale);
 		Assert.All (level.GameButtons, button => Assert.False (button.activeSelf));
@@ -256,7 +256,7 @@ public class GameplayTests : SceneTest
 	[Fact]
 	public void CameraTriggersSwitchBetweenInsideAndOutside ()
 	{
-		GameObject bus = StartLevel (2).Bike [2];
+		GameObject bus = StartLevel (2).Bike [1];
 		bus.SendMessage ("OnTriggerEnter", Scenes.Tagged ("CamIn"));
 		Assert.Same (bus.transform.GetChild (1), VehicleCameraController.instance.target);
 		bus.SendMessage ("OnTriggerEnter", Scenes.Tagged ("CamOut"));
@@ -268,7 +268,7 @@ public class GameplayTests : SceneTest
 	{
 		GameplayScript level = StartLevel (2);
 		level.ShowGameButtons ();
-		GameObject bus = level.Bike [2];
+		GameObject bus = level.Bike [1];
 		bus.SendMessage ("OnTriggerEnter", Scenes.Tagged ("stuntfinalposition"));
 		Assert.Null (VehicleCameraController.instance.target);
 		Assert.All (level.GameButtons, button => Assert.False (button.activeSelf));
