@@ -141,7 +141,7 @@ public class BusSelectionScriptNew : MonoBehaviour
     }
     IEnumerator LoadModeSelection()
     {
-        AsyncOperation operation = SceneManager.LoadSceneAsync("ModeSelection");
+        SceneManager.LoadSceneAsync("ModeSelection");
         yield return null;
     }
     public void LeftButtonClicked()
@@ -522,7 +522,7 @@ public class BusSelectionScriptNew : MonoBehaviour
 
     IEnumerator LoadFreeMode()
     {
-        AsyncOperation operation = SceneManager.LoadSceneAsync("CityStuntMode");
+        SceneManager.LoadSceneAsync("CityStuntMode");
         yield return null;
     }
 

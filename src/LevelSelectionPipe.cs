@@ -55,7 +55,7 @@ public class LevelSelectionPipe : MonoBehaviour {
 
 		IEnumerator LoadBusSelection() {
 			// The coroutine only starts the load; it does not wait for it to finish.
-			AsyncOperation operation = SceneManager.LoadSceneAsync("BusSelection");
+			SceneManager.LoadSceneAsync("BusSelection");
 			yield return null;
 		}
 		public void SelectButtonClicked ()
@@ -73,7 +73,7 @@ public class LevelSelectionPipe : MonoBehaviour {
 		StartCoroutine (LoadMainMenu ());
 		}
 		IEnumerator LoadMainMenu() {
-			AsyncOperation operation = SceneManager.LoadSceneAsync("MainMenu");
+			SceneManager.LoadSceneAsync("MainMenu");
 			yield return null;
 		}
 }

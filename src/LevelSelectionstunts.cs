@@ -52,7 +52,7 @@ public class LevelSelectionstunts : MonoBehaviour {
 	}
 
 	IEnumerator LoadBusSelection() {
-		AsyncOperation operation = SceneManager.LoadSceneAsync("BusSelection");
+		SceneManager.LoadSceneAsync("BusSelection");
 		yield return null;
 	}
 	public void SelectButtonClicked ()
@@ -70,7 +70,7 @@ public class LevelSelectionstunts : MonoBehaviour {
 		StartCoroutine (LoadMainMenu ());
 	}
 	IEnumerator LoadMainMenu() {
-		AsyncOperation operation = SceneManager.LoadSceneAsync("MainMenu");
+		SceneManager.LoadSceneAsync("MainMenu");
 		yield return null;
 	}
 

@@ -22,7 +22,7 @@ public class ModeSelectionScript : MonoBehaviour {
 		StartCoroutine (LoadFreeMode());
 	}
 	IEnumerator LoadFreeMode() {
-		AsyncOperation operation = SceneManager.LoadSceneAsync("BusSelection");
+		SceneManager.LoadSceneAsync("BusSelection");
 		yield return null;
 	}
 	/// <summary>
@@ -36,7 +36,7 @@ public class ModeSelectionScript : MonoBehaviour {
 		StartCoroutine (LoadCareer());
 	}
 	IEnumerator LoadCareer() {
-		AsyncOperation operation = SceneManager.LoadSceneAsync("levelstypeselection");
+		SceneManager.LoadSceneAsync("levelstypeselection");
 		yield return null;
 	}
 	public void backbuttonclicked()
@@ -46,7 +46,7 @@ public class ModeSelectionScript : MonoBehaviour {
 		StartCoroutine (LoadMainMenu());
 	}
 	IEnumerator LoadMainMenu() {
-		AsyncOperation operation = SceneManager.LoadSceneAsync("MainMenu");
+		SceneManager.LoadSceneAsync("MainMenu");
 		yield return null;
 	}
 }
