@@ -47,7 +47,7 @@ public class GameCompleteScript : MonoBehaviour {
 		else if (PlayerPrefs.GetInt ("stunt") == 3) {
 			// The 1000 cash bonus is given only when leaving pipe level 1, before the level number
 			// goes up.
-			if (UnityEngine.PlayerPrefs.GetInt ("CurrentLevelpipe") == 1) {
+			if (PlayerPrefs.GetInt ("CurrentLevelpipe") == 1) {
 				PlayerPrefs.SetInt ("UserCash", PlayerPrefs.GetInt ("UserCash") + 1000);
 			}
 			int level = PlayerPrefs.GetInt ("CurrentLevelpipe", 1);

@@ -55,8 +55,8 @@ public class GameplayScript : MonoBehaviour {
 
 		// The selected bike's first child is the camera target and its third child is the fixed
 		// camera point, so each bike prefab needs at least three children.
-		EVP.VehicleCameraController.instance.target = Bike[selectedVehicle].transform.GetChild(0);
-		EVP.VehicleCameraController.instance.targetFixedPosition = Bike[selectedVehicle].transform.GetChild(2);
+		VehicleCameraController.instance.target = Bike[selectedVehicle].transform.GetChild(0);
+		VehicleCameraController.instance.targetFixedPosition = Bike[selectedVehicle].transform.GetChild(2);
 		Bike[selectedVehicle].SetActive(true);
 
 		int mode = 	PlayerPrefs.GetInt("SelectedMode");
@@ -170,49 +170,49 @@ public class GameplayScript : MonoBehaviour {
 		completeText.SetActive (false);
 	
 
-			if (UnityEngine.PlayerPrefs.GetInt ("stunt") == 1) {
-				int totalLevels = UnityEngine.PlayerPrefs.GetInt ("totalLevelsloop", 1);
+			if (PlayerPrefs.GetInt ("stunt") == 1) {
+				int totalLevels = PlayerPrefs.GetInt ("totalLevelsloop", 1);
 
-				int level = UnityEngine.PlayerPrefs.GetInt ("CurrentLevelloop", 1);
+				int level = PlayerPrefs.GetInt ("CurrentLevelloop", 1);
 
-				int currentamount = UnityEngine.PlayerPrefs.GetInt ("UserCash");
+				int currentamount = PlayerPrefs.GetInt ("UserCash");
 				currentamount = currentamount + 1000 * level;
 				RewardText.text = (1000 * level) + "";
-				UnityEngine.PlayerPrefs.SetInt ("UserCash", currentamount);
+				PlayerPrefs.SetInt ("UserCash", currentamount);
 				// Unlocks the next level only when the player finishes the highest unlocked level,
 				// so replaying an older level unlocks nothing.
 				if (level == totalLevels) {
 					totalLevels++;
-					UnityEngine.PlayerPrefs.SetInt ("totalLevelsloop", totalLevels);
+					PlayerPrefs.SetInt ("totalLevelsloop", totalLevels);
 				}
 
 			}
-			 else if (UnityEngine.PlayerPrefs.GetInt ("stunt") == 2) {
-				int totalLevels = UnityEngine.PlayerPrefs.GetInt ("totalLevelsstunt", 1);
+			 else if (PlayerPrefs.GetInt ("stunt") == 2) {
+				int totalLevels = PlayerPrefs.GetInt ("totalLevelsstunt", 1);
 
-				int level = UnityEngine.PlayerPrefs.GetInt ("CurrentLevelstunt", 1);
+				int level = PlayerPrefs.GetInt ("CurrentLevelstunt", 1);
 
-				int currentamount = UnityEngine.PlayerPrefs.GetInt ("UserCash");
+				int currentamount = PlayerPrefs.GetInt ("UserCash");
 				currentamount = currentamount + 1000 * level;
 				RewardText.text = (1000 * level) + "";
-				UnityEngine.PlayerPrefs.SetInt ("UserCash", currentamount);
+				PlayerPrefs.SetInt ("UserCash", currentamount);
 				if (level == totalLevels) {
 					totalLevels++;
-					UnityEngine.PlayerPrefs.SetInt ("totalLevelsstunt", totalLevels);
+					PlayerPrefs.SetInt ("totalLevelsstunt", totalLevels);
 				}
 			
-			} else if (UnityEngine.PlayerPrefs.GetInt ("stunt") == 3) {
-				int totalLevels = UnityEngine.PlayerPrefs.GetInt ("totalLevelspipe", 1);
+			} else if (PlayerPrefs.GetInt ("stunt") == 3) {
+				int totalLevels = PlayerPrefs.GetInt ("totalLevelspipe", 1);
 
-				int level = UnityEngine.PlayerPrefs.GetInt ("CurrentLevelpipe", 1);
+				int level = PlayerPrefs.GetInt ("CurrentLevelpipe", 1);
 
-				int currentamount = UnityEngine.PlayerPrefs.GetInt ("UserCash");
+				int currentamount = PlayerPrefs.GetInt ("UserCash");
 				currentamount = currentamount + 1000 * level;
 				RewardText.text = (1000 * level) + "";
-				UnityEngine.PlayerPrefs.SetInt ("UserCash", currentamount);
+				PlayerPrefs.SetInt ("UserCash", currentamount);
 				if (level == totalLevels) {
 					totalLevels++;
-					UnityEngine.PlayerPrefs.SetInt ("totalLevelspipe", totalLevels);
+					PlayerPrefs.SetInt ("totalLevelspipe", totalLevels);
 				}
 			
 			}
