@@ -22,7 +22,7 @@ public class EnvironmentHandler : MonoBehaviour
     public void EnvironmentButtonClicked(int index)
     {
         // The static field carries the chosen environment across the scene load.
-        GameConstants.enviormentNo = index; ;
+        GameConstants.enviormentNo = index;
         Application.LoadLevel("BusSelection");
     }
 }
