@@ -51,7 +51,7 @@ public class Environmentselection : MonoBehaviour
     public void backbutton()
     {
         Loading.SetActive(true);
-        StartCoroutine(backk()); 
+        StartCoroutine(LoadModeSelection()); 
 
     }
 
@@ -59,7 +59,7 @@ public class Environmentselection : MonoBehaviour
     /// Keeps the loading screen up for 2 s of scaled time, hides it, then starts loading
     /// ModeSelection.
     /// </summary>
-    IEnumerator backk()
+    IEnumerator LoadModeSelection()
     {
         yield return new WaitForSeconds(2);
         Loading.SetActive(false);
